@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using static MouseMetrics.MouseModule;
@@ -9,12 +10,17 @@ namespace MouseMetrics
     public class MainForm : Form
     {
         private readonly Label label = new Label { Dock = DockStyle.Fill };
+        private readonly string allTimeFile = Path.Combine(Application.UserAppDataPath, "totalDistanceAllTime.txt");
 
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             Text = "MouseMetrics";
             Controls.Add(label);
+            if (File.Exists(allTimeFile))
+            {
+                totalDistanceAllTime = float.Parse(File.ReadAllText(allTimeFile));
+            }
             lastPoint = new POINT { X = Cursor.Position.X, Y = Cursor.Position.Y };
             lastTime = Stopwatch.StartNew();
             mouseProc = HookCallback;
@@ -40,6 +46,7 @@ namespace MouseMetrics
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             UnhookWindowsHookEx(hookHandle);
+            File.WriteAllText(allTimeFile, totalDistanceAllTime.ToString("R"));
             base.OnFormClosed(e);
         }
 

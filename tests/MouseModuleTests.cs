@@ -52,5 +52,17 @@ namespace MouseMetrics.Tests
             Assert.EndsWith($"session: {totalDistance:0.00} cm\nAll time: {totalDistanceAllTime:0.00} cm", form.Controls[0].Text);
             form.Close();
         }
+
+        [Fact]
+        public void AllTimeDistanceOutlastsTheForm()
+        {
+            MainForm form = ShownForm();
+            Move(0, 96);
+            float allTime = totalDistanceAllTime;
+            form.Close();
+            totalDistanceAllTime = 0;
+            ShownForm().Close();
+            Assert.Equal(allTime, totalDistanceAllTime);
+        }
     }
 }
